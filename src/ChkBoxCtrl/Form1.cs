@@ -191,6 +191,7 @@ namespace ChkBoxCtrl
                                 MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 
                         Application.Exit();
+                        return;
                     }
                 }
 
@@ -603,6 +604,13 @@ namespace ChkBoxCtrl
                         {
                             selItems.Add(item);
                         }
+                    }
+
+                    // Old boxP_I names are sorted by page, then index; BoxCompare can't read
+                    // new boxN names, so those keep their order.
+                    if (boxListFormat == boxFormat.oldFormat)
+                    {
+                        selItems.Sort(new BoxCompare());
                     }
 
                     // The list is rebuilt, so the earlier selection is re-applied by name while
@@ -1465,11 +1473,11 @@ namespace ChkBoxCtrl
 
                 if (boxMatch.Success)
                 {
-                    // Uses boxMatch.Value, which still holds any surrounding whitespace the
-                    // pattern allowed around the box name.
-                    chkBoxCtrlMeth += string.Format("\n\n\t\t\t// Before we do anything we make sure the state box still exists on the form,\n\t\t\t// else we do nothing with check box control.\n\t\t\tif ({0} !== 'undefined') ", boxMatch.Value);
+                    // Uses boxMatch.Groups[1], the box name without the whitespace the pattern
+                    // allows around it.
+                    chkBoxCtrlMeth += string.Format("\n\n\t\t\t// Before we do anything we make sure the state box still exists on the form,\n\t\t\t// else we do nothing with check box control.\n\t\t\tif ({0} !== 'undefined') ", boxMatch.Groups[1].Value);
                     chkBoxCtrlMeth += "{\n\t\t\t\tcheckBoxCtrl(formInstanceId, ";
-                    chkBoxCtrlMeth += string.Format("\"{0}\", getCheckBoxList());\n", boxMatch.Value);
+                    chkBoxCtrlMeth += string.Format("\"{0}\", getCheckBoxList());\n", boxMatch.Groups[1].Value);
                     chkBoxCtrlMeth += "\t\t\t}\n";
 
                     if (!string.IsNullOrEmpty(chkBoxCtrlMeth))
