@@ -120,6 +120,9 @@ namespace CTNet
             // Terminate the communication gracefully if the client is still connected
             if (client != null && client.Connected)
             {
+                // A message sent just before, such as the set state on closing, goes out first.
+                sendMsgDone.WaitOne(2000);
+
                 // Shutdown or Close can throw if the helper already dropped the link; those errors
                 // are ignored.
                 try
@@ -275,14 +278,14 @@ namespace CTNet
                 msg.Command = "CBCBoxSel";
                 msg.FileName = vscFile;
                 // Reset before sending; otherwise the still-set event from an earlier send would
-                // pass the wait at once.
+                // pass the wait at once, and a reply arriving before a later reset would be lost.
                 sendMsgDone.Reset();
+                receiveMsgDone.Reset();
                 SendAsync(msg);
 
 
                 if (sendMsgDone.WaitOne(5000))
                 {
-                    receiveMsgDone.Reset();
                     if (!receiveMsgDone.WaitOne(5000))
                     {
                         timeOut = true;
@@ -368,6 +371,7 @@ namespace CTNet
                 lenData.CopyTo(sendBuffer, 0);
                 data.CopyTo(sendBuffer, lenData.Length);
 
+                sendMsgDone.Reset();
                 client.BeginSend(sendBuffer, 0, sendBuffer.Length, SocketFlags.None,
                                                 new AsyncCallback(SendCallback), client);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,7 +22,12 @@ namespace ChkBoxCtrl.Tests
         public readonly List<string> FileDialogTitles = new List<string>();
         public string Folder;
         public Form1 Form;
-        public bool Exited;
+        public bool Exited => Form != null && Form.IsDisposed;
+        public string Script;
+        private readonly HashSet<Form> answered = new HashSet<Form>();
+
+        public const string MethodFile = @"\\fileserver.example\FormsProgramming\Shared Code\ChkBoxCtrlMethod.js";
+        public const string PortFile = @"C:\temp\CalcHelper\.calctools";
 
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
@@ -36,7 +42,9 @@ namespace ChkBoxCtrl.Tests
 
             Form1.editorLaunch = false;
             Form1.vscFileInfo = null;
+            // The file dialogs open in curDir, which must exist for a typed path to be taken.
             Form1.curDir = Path.Combine(ui.Folder, "work");
+            Directory.CreateDirectory(Form1.curDir);
             // The client's wait events are static and set for the life of a process; each test
             // starts as a new process would.
             foreach (string name in new[] { "connectDone", "sendMsgDone", "receiveMsgDone" })
@@ -44,12 +52,11 @@ namespace ChkBoxCtrl.Tests
                 ((ManualResetEvent)typeof(CTClient).GetField(name, Any).GetValue(null)).Reset();
             }
 
+            // Dialogs are answered from a pool timer, since a dialog may be shown while the UI
+            // thread waits on the link.
+            System.Threading.Timer timer = new System.Threading.Timer(_ => ui.AnswerDialogs(), null, 50, 50);
             Thread thread = new Thread(() =>
             {
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => ui.AnswerDialogs();
-                timer.Start();
-
                 try
                 {
                     body(ui);
@@ -60,7 +67,7 @@ namespace ChkBoxCtrl.Tests
                 }
                 finally
                 {
-                    timer.Stop();
+                    timer.Dispose();
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
                         form.Close();
@@ -87,12 +94,28 @@ namespace ChkBoxCtrl.Tests
 
         private void AnswerDialogs()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            List<Form> forms;
+            try
+            {
+                forms = Application.OpenForms.Cast<Form>().ToList();
+            }
+            catch (InvalidOperationException)
+            {
+                return;
+            }
+
+            foreach (Form form in forms)
             {
                 Type type = form.GetType();
 
+                if (!form.IsHandleCreated || !form.Visible || answered.Contains(form))
+                {
+                    continue;
+                }
+
                 if (type.Name == "MessageBoxForm")
                 {
+                    answered.Add(form);
                     lock (Dialogs)
                     {
                         Dialogs.Add(form.Text + "|" + type.GetField("msgbox_text", Any).GetValue(form));
@@ -101,19 +124,23 @@ namespace ChkBoxCtrl.Tests
                 }
                 else if (type.Name == "DialogForm")
                 {
-                    object dialog = type.GetField("owner", Any).GetValue(form);
-                    FileDialogTitles.Add(((FileDialog)dialog).Title);
+                    answered.Add(form);
+                    FileDialog dialog = (FileDialog)type.GetField("owner", Any).GetValue(form);
                     string answer = FileAnswers.Count > 0 ? FileAnswers.Dequeue() : null;
+                    FileDialogTitles.Add(dialog.Title);
 
-                    if (answer == null)
+                    form.BeginInvoke((Action)(() =>
                     {
-                        ((Button)Field(dialog, "cancelButton")).PerformClick();
-                    }
-                    else
-                    {
-                        ((ComboBox)Field(dialog, "fileNameComboBox")).Text = answer;
-                        ((Button)Field(dialog, "openSaveButton")).PerformClick();
-                    }
+                        if (answer == null)
+                        {
+                            ((Button)Field(dialog, "cancelButton")).PerformClick();
+                        }
+                        else
+                        {
+                            ((ComboBox)Field(dialog, "fileNameComboBox")).Text = answer;
+                            ((Button)Field(dialog, "openSaveButton")).PerformClick();
+                        }
+                    }));
                 }
             }
         }
@@ -136,10 +163,27 @@ namespace ChkBoxCtrl.Tests
             }
 
             Form = new Form1(args);
-            Form.FormClosed += (s, e) => Exited = true;
             Form.Show();
             Pump(300);
             return Form;
+        }
+
+        /// <summary>Editor launch on doc/para1000.js with PARA1000.xml beside it and this clipboard text.</summary>
+        public Form1 LaunchDoc(string clipboard, params string[] pages)
+        {
+            Xml("doc/PARA1000.xml", pages);
+            Script = Path.Combine(Folder, "doc", "para1000.js");
+            File.WriteAllText(Script, "");
+            Clipboard.SetText(clipboard);
+            return Launch(Script);
+        }
+
+        /// <summary>getCheckBoxList() text, one set a string: Sets("box1_1 box1_2", "box2_1").</summary>
+        public static string Sets(params string[] sets)
+        {
+            return "function getCheckBoxList() {\n    return [" +
+                   string.Join(", ", sets.Select(set => "[" + string.Join(", ", set.Split(' ').Select(b => "\"" + b + "\"")) + "]")) +
+                   "];\n}\n";
         }
 
         public void Pump(int ms = 100)
@@ -170,7 +214,19 @@ namespace ChkBoxCtrl.Tests
 
         public ToolStripItem Item(string name)
         {
-            return Find<ToolStrip>("menuStrip1").Items.Find(name, true).Concat(Find<ToolStrip>("toolStrip1").Items.Find(name, true)).Single();
+            return Items(Find<ToolStrip>("menuStrip1").Items).Concat(Items(Find<ToolStrip>("toolStrip1").Items)).Single(item => item.Name == name);
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripMenuItem menu)
+                {
+                    foreach (ToolStripItem child in Items(menu.DropDownItems)) { yield return child; }
+                }
+            }
         }
 
         public void Click(string name)
@@ -203,6 +259,25 @@ namespace ChkBoxCtrl.Tests
         public string[] Rows(string name)
         {
             return Find<ListBox>(name).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+        }
+
+        public string Text(string name)
+        {
+            return Find<Control>(name).Text;
+        }
+
+        /// <summary>True when the list's own DrawItem handler paints the row red.</summary>
+        public bool IsRed(string name, int row)
+        {
+            ListBox list = Find<ListBox>(name);
+            using (Bitmap bitmap = new Bitmap(300, 30))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                DrawItemState state = list.GetSelected(row) ? DrawItemState.Selected : DrawItemState.None;
+                DrawItemEventArgs args = new DrawItemEventArgs(g, list.Font, new Rectangle(0, 0, 300, 30), row, state);
+                typeof(ListBox).GetMethod("OnDrawItem", Any).Invoke(list, new object[] { args });
+                return bitmap.GetPixel(299, 29).ToArgb() == Color.Red.ToArgb();
+            }
         }
 
         public string LastDialog
