@@ -277,9 +277,8 @@ namespace CTNet
                 checkboxAckWait = true;
                 msg.Command = "CBCBoxSel";
                 msg.FileName = vscFile;
-                // Reset before sending; otherwise the still-set event from an earlier send would
-                // pass the wait at once, and a reply arriving before a later reset would be lost.
-                sendMsgDone.Reset();
+                // Reset before sending (SendAsync resets sendMsgDone); a reply arriving before a
+                // later reset would be lost.
                 receiveMsgDone.Reset();
                 SendAsync(msg);
 

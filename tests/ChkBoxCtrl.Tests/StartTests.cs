@@ -72,7 +72,6 @@ namespace ChkBoxCtrl.Tests
             {
                 string doc = Path.Combine(ui.Folder, "doc");
                 Directory.CreateDirectory(doc);
-                Directory.CreateDirectory(Form1.curDir);
                 VSCFileInfo info = new VSCFileInfo();
 
                 info.VerifyFileInfo(Path.Combine(doc, "para1000.js"));

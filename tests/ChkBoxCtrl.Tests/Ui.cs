@@ -12,7 +12,7 @@ namespace ChkBoxCtrl.Tests
 {
     /// <summary>
     /// Drives the program as a user would: each test runs on its own STA thread in a new working
-    /// folder, and a UI timer records every message box ("caption|text") and answers it, and
+    /// folder, and a pool timer records every message box ("caption|text") and answers it, and
     /// answers file dialogs from FileAnswers (a path, or null for Cancel).
     /// </summary>
     public sealed class Ui
@@ -104,6 +104,15 @@ namespace ChkBoxCtrl.Tests
                 return;
             }
 
+            // Timer callbacks can overlap; one answers at a time.
+            lock (answered)
+            {
+                AnswerForms(forms);
+            }
+        }
+
+        private void AnswerForms(List<Form> forms)
+        {
             foreach (Form form in forms)
             {
                 Type type = form.GetType();
