@@ -135,6 +135,11 @@ namespace CTNet
                 { }
 
             }
+            else if (client != null)
+            {
+                // After a failed connect or a dropped link the socket is still released.
+                client.Close();
+            }
             // Ignore exceptions that may be generated because the client disconnected previously without warning.
 
         }
@@ -166,6 +171,9 @@ namespace CTNet
                     IPEndPoint remoteEP = new IPEndPoint(ipAddress, port);
                     client = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
+                    // A start after an earlier one waits for this connect and takes its result alone.
+                    connectDone.Reset();
+                    connException = false;
                     // Connect to the remote endpoint.
                     client.BeginConnect(remoteEP, new AsyncCallback(ConnectCallback), client);
                     // ConnectCallback sets this event on success and on failure, so the wait
@@ -359,9 +367,9 @@ namespace CTNet
                 // Every outgoing message is tagged "CBC"; incoming ones are handled only when
                 // their Id starts with "VSC".
                 msg.Id = "CBC";
-                var byMsg = JsonConvert.SerializeObject(msg);
-                // ASCII turns any non-ASCII character into '?', so the length prefix counts the
-                // bytes actually sent.
+                // Non-ASCII characters, as in a document path, are written as \uXXXX escapes, so the
+                // JSON is plain ASCII and the length prefix counts the bytes actually sent.
+                var byMsg = JsonConvert.SerializeObject(msg, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii });
                 var data = ASCIIEncoding.ASCII.GetBytes(byMsg);
 
                 // Per byte count: Int32 = 4 bytes, Int64 = 8 bytes, Double = 8 bytes, String = 1 byte
@@ -469,8 +477,9 @@ namespace CTNet
         }
 
         /// <summary>
-        /// Reads the 4-byte length prefix. A short read or negative length throws, and the empty
-        /// catch drops it, which ends receiving on this socket.
+        /// Reads the 4-byte length prefix, the rest of it from the socket when it arrives in parts. A
+        /// closed link or negative length throws, and the empty catch drops it, which ends receiving
+        /// on this socket.
         /// </summary>
         public void InitAsyncReadCallback(IAsyncResult ar)
         {
@@ -485,6 +494,11 @@ namespace CTNet
 
                 // Read data from the remote device.
                 int bytesRead = skt.EndReceive(ar);
+                while (bytesRead > 0 && bytesRead < 4)
+                {
+                    int more = skt.Receive(state.LenBuffer, bytesRead, 4 - bytesRead, SocketFlags.None);
+                    bytesRead = (more > 0) ? bytesRead + more : 0;
+                }
 
                 // If there are 4 bytes answer the initial length query.
                 if (bytesRead != 4)
@@ -531,8 +545,15 @@ namespace CTNet
             Socket skt = state.workSocket;
 
 
-            // Read data from the remote device.
-            int bytesRead = skt.EndReceive(ar);
+            // Read data from the remote device. A link reset by the helper or closed by StopClient
+            // while the body is on its way throws here, and ends the read as zero bytes would.
+            int bytesRead = 0;
+            try
+            {
+                bytesRead = skt.EndReceive(ar);
+            }
+            catch
+            { }
 
             // Check to see if there are bytes to read
             // If the server is terminated without warning,

@@ -1921,15 +1921,15 @@ namespace ChkBoxCtrl
                     switch (whichCase)
                     {
                         case 0b0001:
-                            brush = new SolidBrush(Color.Red);
+                            brush.Color = Color.Red;
                             break;
                         case 0b1000:
-                            brush = new SolidBrush(SystemColors.Highlight);
-                            foreBrush = new SolidBrush(Color.White);
+                            brush.Color = SystemColors.Highlight;
+                            foreBrush.Color = Color.White;
                             break;
                         case 0b1001:
-                            brush = new SolidBrush(Color.Red);
-                            foreBrush = new SolidBrush(Color.White);
+                            brush.Color = Color.Red;
+                            foreBrush.Color = Color.White;
                             break;
                     }
 
@@ -1968,15 +1968,15 @@ namespace ChkBoxCtrl
                 switch (whichCase)
                 {
                     case 0b0001:
-                        brush = new SolidBrush(Color.Red);
+                        brush.Color = Color.Red;
                         break;
                     case 0b1000:
-                        brush = new SolidBrush(SystemColors.Highlight);
-                        foreBrush = new SolidBrush(Color.White);
+                        brush.Color = SystemColors.Highlight;
+                        foreBrush.Color = Color.White;
                         break;
                     case 0b1001:
-                        brush = new SolidBrush(Color.Red);
-                        foreBrush = new SolidBrush(Color.White);
+                        brush.Color = Color.Red;
+                        foreBrush.Color = Color.White;
                         break;
                 }
 
@@ -2837,6 +2837,7 @@ namespace ChkBoxCtrl
                     setList.HorizontalExtent = itemWidth;
                 }
             }
+            g.Dispose();
         } // END: SetListHorExtent()
 
         public void ProcessMode(LaunchMode newLaunchMode, bool startup)

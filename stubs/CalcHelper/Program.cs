@@ -175,7 +175,7 @@ namespace CalcHelper
             }
 
             msg.Id = "VSC";
-            byte[] data = Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(msg));
+            byte[] data = Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(msg, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii }));
             byte[] frame = BitConverter.GetBytes(data.Length).Concat(data).ToArray();
 
             lock (sendLock)

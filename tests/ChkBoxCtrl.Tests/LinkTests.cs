@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -62,6 +65,17 @@ namespace ChkBoxCtrl.Tests
                 Assert.StartsWith("CTClient-ConnectCallback():|", ui.LastDialog);
                 Assert.Null(ui.Form.ctClient);
                 Assert.Equal("Not Connected To Calc Tool Server", ui.Item("vsCodeIconLbl").ToolTipText);
+
+                // A second start once Calc Helper is up connects.
+                CTClient client = new CTClient(Form1.vscFileInfo);
+                List<ctEvent> events = new List<ctEvent>();
+                client.CtClientEvent += (sender, e) => events.Add(e.eventType);
+                client.StartClient();
+                using (Peer peer = new Peer())
+                {
+                    client.StartClient();
+                    Assert.Equal(new[] { ctEvent.connectFail, ctEvent.connected }, events.ToArray());
+                }
             });
         }
 
@@ -186,6 +200,31 @@ namespace ChkBoxCtrl.Tests
                     ui.LaunchDoc("no sets", "1:box1_1,box1_2");
                     peer.Send("Disconnecting");
                     Assert.True(ui.WaitFor(() => ui.Exited));
+                }
+            });
+
+            // Calc Helper drops the link while a message is still arriving: the program stays up. It runs
+            // as its own process, since the test host outlives an exception on a pool thread.
+            Ui.Run(ui =>
+            {
+                using (Peer peer = new Peer())
+                {
+                    ui.Xml("Région/PARA1000.xml", "1:box1_1,box1_2");
+                    File.WriteAllText(Path.Combine(ui.Folder, "Région", "para1000.js"), "");
+                    Process program = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChkBoxCtrl.exe")}\" Région/para1000.js")
+                                                    { UseShellExecute = false, WorkingDirectory = ui.Folder });
+                    try
+                    {
+                        Assert.True(ui.WaitFor(() => peer.Log.Length == 1, 30000));
+                        peer.SendRaw(Peer.Frame(Peer.Message("BoxSelCBC", "newCHSet|[box1_1,box1_2]")).Take(10).ToArray());
+                        Thread.Sleep(300);
+                        peer.Reset();
+                        Assert.False(program.WaitForExit(3000));
+                    }
+                    finally
+                    {
+                        if (!program.HasExited) { program.Kill(); }
+                    }
                 }
             });
         }

@@ -100,6 +100,13 @@ namespace ChkBoxCtrl.Tests
             get { lock (Received) { return Received.Select(m => $"{m.Id} {m.Command} {m.FileName} {m.Data}").ToArray(); } }
         }
 
+        /// <summary>Drops the link at once with a reset.</summary>
+        public void Reset()
+        {
+            socket.LingerState = new LingerOption(true, 0);
+            socket.Close();
+        }
+
         public void Dispose()
         {
             listener.Stop();

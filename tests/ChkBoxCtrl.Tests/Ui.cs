@@ -177,11 +177,11 @@ namespace ChkBoxCtrl.Tests
             return Form;
         }
 
-        /// <summary>Editor launch on doc/para1000.js with PARA1000.xml beside it and this clipboard text.</summary>
+        /// <summary>Editor launch on Région/para1000.js with PARA1000.xml beside it and this clipboard text.</summary>
         public Form1 LaunchDoc(string clipboard, params string[] pages)
         {
-            Xml("doc/PARA1000.xml", pages);
-            Script = Path.Combine(Folder, "doc", "para1000.js");
+            Xml("Région/PARA1000.xml", pages);
+            Script = Path.Combine(Folder, "Région", "para1000.js");
             File.WriteAllText(Script, "");
             Clipboard.SetText(clipboard);
             return Launch(Script);
