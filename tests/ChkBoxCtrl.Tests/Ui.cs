@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using CTNet;
 
 namespace ChkBoxCtrl.Tests
 {
@@ -45,12 +44,6 @@ namespace ChkBoxCtrl.Tests
             // The file dialogs open in curDir, which must exist for a typed path to be taken.
             Form1.curDir = Path.Combine(ui.Folder, "work");
             Directory.CreateDirectory(Form1.curDir);
-            // The client's wait events are static and set for the life of a process; each test
-            // starts as a new process would.
-            foreach (string name in new[] { "connectDone", "sendMsgDone", "receiveMsgDone" })
-            {
-                ((ManualResetEvent)typeof(CTClient).GetField(name, Any).GetValue(null)).Reset();
-            }
 
             // Dialogs are answered from a pool timer, since a dialog may be shown while the UI
             // thread waits on the link.
