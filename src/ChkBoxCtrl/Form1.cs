@@ -2352,11 +2352,11 @@ namespace ChkBoxCtrl
                     {
                         string tmpStr;
 
-                        string xmlFormat = (setListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
-                        string m_xFormat = (boxListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
+                        string setFormat = (setListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
+                        string xmlFormat = (boxListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
 
                         tmpStr = string.Format("  Box Format Error:\n\n  '{0}' list boxes are using {1}.\n\n  '{2}' list boxes are using {3}.\n\n  '{2}' list will be emptied.",
-                                          boxListLabel.Text, m_xFormat, setListLabel.Text, xmlFormat);
+                                          boxListLabel.Text, xmlFormat, setListLabel.Text, setFormat);
 
                         MessageBox.Show(tmpStr, "Methods.cs-SetXMLCheckBoxList():", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // Clicking the button clears the sets, the manipulation list and both
@@ -2523,11 +2523,11 @@ namespace ChkBoxCtrl
                     // is emptied and the sets are kept.
                     if (boxListFormat != boxFormat.notSet && boxListFormat != setListFormat)
                     {
-                        string xmlFormat = (setListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
-                        string m_xFormat = (boxListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
+                        string setFormat = (setListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
+                        string xmlFormat = (boxListFormat == boxFormat.newFormat) ? "new box format" : "old box format";
 
                         tmpStr = string.Format("  Box Format Error:\n\n  '{0}' list boxes are using {1}\n  '{2}' list boxes are using {3}\n\n  '{2}' list will be emptied.",
-                                                setListLabel.Text, xmlFormat, boxListLabel.Text, m_xFormat);
+                                                setListLabel.Text, setFormat, boxListLabel.Text, xmlFormat);
 
                         MessageBox.Show(tmpStr, "Methods.cs-ProcessInputCode():", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         boxList.Items.Clear();
