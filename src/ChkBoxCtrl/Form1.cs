@@ -594,7 +594,7 @@ namespace ChkBoxCtrl
                     // raise a warning and are skipped, so no box appears twice.
                     selItems = setManipList.Items.OfType<string>().ToList();
 
-                    foreach (string item in boxList.SelectedItems.Cast<string>().ToList())
+                    foreach (string item in boxList.SelectedItems)
                     {
                         if (selItems.Contains(item))
                         {
@@ -787,7 +787,7 @@ namespace ChkBoxCtrl
                             oneBoxIndxList.Remove(updateIndex);
                         }
 
-                        boxSet = '[' + String.Join(",", checkedSet.ToArray()) + ']';
+                        boxSet = '[' + String.Join(",", checkedSet) + ']';
 
                         if (setList.Items.Count > 0)
                         {
@@ -878,7 +878,7 @@ namespace ChkBoxCtrl
                             setManipList.Items.Clear();
                         }
 
-                        newBoxSet = '[' + String.Join(",", checkedSet.ToArray()) + ']';
+                        newBoxSet = '[' + String.Join(",", checkedSet) + ']';
 
                         if (setList.Items.Count > 0)
                         {
@@ -990,7 +990,7 @@ namespace ChkBoxCtrl
                             setManipList.Items.Clear();
                         }
 
-                        newBoxSet = '[' + String.Join(",", checkedSet.ToArray()) + ']';
+                        newBoxSet = '[' + String.Join(",", checkedSet) + ']';
 
                         if (setList.Items.Count > 0)
                         {
@@ -1238,7 +1238,7 @@ namespace ChkBoxCtrl
                             }
                             tmpOneBoxIndex++;
 
-                            setBoxList.Add('[' + String.Join(",", selItems.ToArray()) + ']');
+                            setBoxList.Add('[' + String.Join(",", selItems) + ']');
                             selItems.Clear();
                         }
                         else
@@ -2504,7 +2504,7 @@ namespace ChkBoxCtrl
                             oneBoxIndxList.Add(i);
                         }
 
-                        setList.Items.Add('[' + String.Join(",", setListBoxes.ToArray()) + ']');
+                        setList.Items.Add('[' + String.Join(",", setListBoxes) + ']');
                     }
 
                     SetListHorExtent();
