@@ -494,14 +494,14 @@ namespace CTNet
 
                 // Read data from the remote device.
                 int bytesRead = skt.EndReceive(ar);
-                while (bytesRead > 0 && bytesRead < 4)
+                while (bytesRead > 0 && bytesRead < state.LenBuffer.Length)
                 {
-                    int more = skt.Receive(state.LenBuffer, bytesRead, 4 - bytesRead, SocketFlags.None);
+                    int more = skt.Receive(state.LenBuffer, bytesRead, state.LenBuffer.Length - bytesRead, SocketFlags.None);
                     bytesRead = (more > 0) ? bytesRead + more : 0;
                 }
 
                 // If there are 4 bytes answer the initial length query.
-                if (bytesRead != 4)
+                if (bytesRead != state.LenBuffer.Length)
                 {
                     throw new System.Exception();
                 }

@@ -62,7 +62,7 @@ namespace CTNet
 
                         // Only names of four letters, four digits and ".js" in any case count as
                         // document files, e.g. para1000.js.
-                        if (System.Text.RegularExpressions.Regex.Match(workFileTmp.ToLower(), $@"^[a-z]{{4}}\d{{4}}\.js$").Success)
+                        if (System.Text.RegularExpressions.Regex.Match(workFileTmp.ToLower(), @"^[a-z]{4}\d{4}\.js$").Success)
                         {
                             // It's part of a document opened by editing a file in the left column Documents list
                             // or from between a pair of /* BOX-SEL-BGN:0000, ............, BOX-SEL-END:0000 */ 
